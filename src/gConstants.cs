@@ -1,0 +1,8 @@
+public static class gConstants
+{
+	//Codes sent with bad data reports
+	public enum ErrorCodes
+	{
+		InAppNullExceptionError
+	}
+}

@@ -1,0 +1,5 @@
+public class mPrizeValues
+{
+	public int Coins;
+	public int Bucks;
+}

@@ -1,0 +1,5 @@
+public class mQuestCard
+{
+	public int id;
+	public mQuestCell[] cellsList;
+}

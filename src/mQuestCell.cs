@@ -1,0 +1,8 @@
+public struct mQuestCell
+{
+	public int type;
+	public int key;
+	public int prizeId;
+	public int prizeColor;
+	public int quantity;
+}

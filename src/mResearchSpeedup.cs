@@ -1,0 +1,6 @@
+public class mResearchSpeedup
+{
+	public int researchTime;
+	public int dollars;
+	public int instantCost;
+}

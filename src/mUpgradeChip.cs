@@ -1,0 +1,9 @@
+public class mUpgradeChip
+{
+	public float spawnRate;
+	public int quality;
+	public int prize1, prize2, prize3;
+	public char prize1Color, prize2Color, prize3Color;
+	public float value1, value2;
+	public int prize1Count, prize2Count, prize3Count;
+}

@@ -1,0 +1,4 @@
+public class mWheelSettings
+{
+	public float spinTokenSpawnProb;
+}
