@@ -1079,7 +1079,7 @@ public static class cShop
 	{
 		if(sale == Sale.none)
 		{
-			Purchase ("com.alvezo.coinparty.google.spintokens_d0_v200_v3", 19.99f);
+			Purchase ("com.alvezo.coinparty.google.spintokens_d0_v200_v3", 49.99f);
 		}
 		else if(sale == Sale.d20)
 		{
