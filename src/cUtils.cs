@@ -4,6 +4,10 @@ public static class cUtils
 {
 	public static bool IsWeekend
 	{
-		get { return DateTime.Now.DayOfWeek == DayOfWeek.Saturday || DateTime.Now.DayOfWeek == DayOfWeek.Sunday; }
+		get
+		{
+			DayOfWeek today = DateTime.Now.DayOfWeek;
+			return today == DayOfWeek.Saturday || today == DayOfWeek.Sunday;
+		}
 	}
 }
