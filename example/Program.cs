@@ -21,9 +21,10 @@ public static class Program
 		string line;
 		while((line = Console.ReadLine()) != null)
 		{
-			if(line.Trim().Length > 0)
+			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if(words.Length > 0)
 			{
-				Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries));
+				Run(words);
 			}
 		}
 
