@@ -303,7 +303,7 @@ public static class cSettingsLoader
 		if((val.Length == 0)||(val == "-"))
 			return 0;
 		
-		return float.Parse(val);
+		return float.Parse(val, System.Globalization.CultureInfo.InvariantCulture);
 	}
 	static int toInt(string val)
 	{

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -14,7 +15,17 @@ public class SettingsLoaderTests
 	[Fact]
 	public void StartLoadsEverySectionOfTheShippedEconomy()
 	{
-		Game.Start();
+		//On a device whose locale writes decimals with a comma
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Game.Start();
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 
 		Assert.Equal(500, gEconomy.generalSettings.defaultCoins);
 		Assert.Equal(5, gEconomy.generalSettings.specialToXP);
