@@ -715,17 +715,20 @@ public static class cShop
 		{
 			isSaleEnabled = true;
 			NGUITools.SetActive(refs.banner40, true);
+			NGUITools.SetActive(refs.banner20, false);
 			NGUITools.SetActive(refs.banner, false);
 		}
 		else if (cUtils.IsWeekend)
 		{
 			isSaleEnabled = true;
 			NGUITools.SetActive(refs.banner20, true);
+			NGUITools.SetActive(refs.banner40, false);
 			NGUITools.SetActive(refs.banner, false);
 		}
 		else{
 			isSaleEnabled = false;
 			NGUITools.SetActive(refs.banner20, false);
+			NGUITools.SetActive(refs.banner40, false);
 			NGUITools.SetActive(refs.banner, true);
 		}
 	}
@@ -834,6 +837,7 @@ public static class cShop
 
 		NGUITools.SetActive(refs.offerWallUI, false);
 		NGUITools.SetActive(refs.scrollUI, true);
+		SetBanner();
 		RecalculateBundle();
 
 		//Samples color from COINSHOP as provided by the art dept
@@ -852,8 +856,6 @@ public static class cShop
 
 		refs.glow_right.color = new Color32(0, 135, 107, 255);
 		refs.title.text = "COIN SHOP";
-
-		SetBanner();
 	}
 	#endregion
 

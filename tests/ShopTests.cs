@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -236,6 +237,16 @@ public class ShopTests
 		main.OpenShop();
 		Assert.True(cShop.isFreeShopOpen);
 		Assert.Equal("FREE SHOP", refs.title.text);
+
+		//The game's first open is a redirect during the sale: back in the coin shop, the sale shows
+		main.CloseShop();
+		typeof(cShop).GetField("isSaleEnabled", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		main = Game.Start();
+		cShop.isFreeShopRedirect = true;
+		main.OpenShop();
+		cShop.HideFreeShopUI();
+		Assert.Equal(323f, cShop.refs.dragComp.transform.localPosition.y);
+		Assert.Equal("29.99", cShop.refs.coinCells[4].GetComponent<pShopTabRef>().lblPrice.text);
 	}
 
 	[Fact]
