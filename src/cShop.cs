@@ -372,7 +372,6 @@ public static class cShop
 		currentItemPrice = price;
 		//Report BankIAPTry to analytics
 		cAnalyticsInterface.BankIAPTry(pid);
-		currentItemPrice = price;
 
 		//set the pid so we can have it in the failed/canceled handlers
 		currentPid = pid;
