@@ -1279,7 +1279,7 @@ public static class cShop
 	{
 		Purchase ("com.alvezo.coinparty.google.ebundle_v3", 9.99f);
 	}
-	#region GetBundles - Tested
+	#region GetBundles
 	/// <summary>
 	/// Gets the two bundle items the user qualifies for, or null if there are fewer than two.
 	/// </summary>
