@@ -1285,8 +1285,8 @@ public static class cShop
 	/// </summary>
 	public static mBundleItems[] GetBundleType()
 	{
-		int playedIndex = -1;
-		int playerCounter = 0;
+		int pickedIndex = -1;
+		int pickedCount = 0;
 		
 		int[] playerStatsLst = new int[]{cMasterPrefs.Instance.InstantKarmaCount, cMasterPrefs.Instance.Dollars, cMasterPrefs.Instance.SpinTokens, cMasterPrefs.Instance.GoldBars};
 		mBundleItems.ItemType[] bundleItemsLst = new mBundleItems.ItemType[] { mBundleItems.ItemType.potion, mBundleItems.ItemType.bucks, mBundleItems.ItemType.spinToken, mBundleItems.ItemType.goldBars };
@@ -1297,17 +1297,17 @@ public static class cShop
 			for(int x = 0; x < playerStatsLst.Length; ++x)
 			{
 				//Qualify user
-				if(playerStatsLst[x] <= itemsCheckValueLst[i, x] && playedIndex != x)
+				if(playerStatsLst[x] <= itemsCheckValueLst[i, x] && pickedIndex != x)
 				{
-					++playerCounter;
-					playedIndex = x;
+					++pickedCount;
+					pickedIndex = x;
 					
-					returnArray[playerCounter - 1] = new mBundleItems();
-					returnArray[playerCounter - 1].itemType = bundleItemsLst[x];
-					returnArray[playerCounter - 1].value = itemsValueLst[x];
+					returnArray[pickedCount - 1] = new mBundleItems();
+					returnArray[pickedCount - 1].itemType = bundleItemsLst[x];
+					returnArray[pickedCount - 1].value = itemsValueLst[x];
 					
 					//We have 2 items assigned
-					if(playerCounter == returnArray.Length)
+					if(pickedCount == returnArray.Length)
 					{
 						return returnArray;
 					}
